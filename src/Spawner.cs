@@ -1,0 +1,134 @@
+using UnityEngine;
+
+public class Spawner : MonoBehaviour {
+
+	/// <summary>
+	/// Holds the car sprite index last raised by the right-side car; SelectObstcle maps it in
+	/// groups of three, so 0-2, 3-5, 6-8 and 9-11 each pick one colour pair.
+	/// </summary>
+	private int i; //to keep the track of LERP Test
+	public SpawnerType spawnerSide;
+	public float timer;
+	public Transform spawPosition;
+
+	private GameObject spawnObstacle;
+	
+	//Red Circle Obstacles
+	public GameObject redCircle;
+	public GameObject blueCircle;
+	public GameObject greenCircle;
+	public GameObject yellowCirle;
+
+	//Square Obstacles
+	public GameObject redSquare;
+	public GameObject blueSquare;
+	public GameObject greenSquare;
+	public GameObject yellowSquare;
+
+	//Final Obstacles
+	public GameObject squareObstcale;
+	public GameObject CircleObstacle;
+
+	public float maxTime;
+	public bool isSpawn;
+	public enum SpawnerType
+	{
+		LINE_ONE_LEFTSIDE,
+		LINE_ONE_RIGHTSIDE,
+		LINE_TWO_LEFTSIDE,
+		LINE_TWO_RIGHTSIDE,
+	}
+
+	void OnSelectRandomRightSide(int car)
+	{
+		i = car;
+	}
+
+	void SelectObstcle()
+	{
+		
+				// An index above 11 matches no group and leaves the previous pair in place.
+				if(i == 0 || i == 1 || i == 2)
+				{
+					squareObstcale = blueSquare;
+					CircleObstacle = yellowSquare;
+				}
+				if(i == 3 || i == 4 || i == 5)
+				{
+					squareObstcale = greenSquare;
+					CircleObstacle = blueCircle;
+				}	if(i == 6 || i == 7 || i == 8)
+				{
+					squareObstcale = redSquare;
+					CircleObstacle = greenCircle;
+				}
+				if(i == 9 || i == 10 || i == 11)
+				{
+					squareObstcale = yellowSquare;
+					CircleObstacle = redCircle;
+				}
+				
+	
+	}
+
+void Awake()
+{
+	// Only the right-side car's event is subscribed, so every spawner follows that car's colour
+	// regardless of spawnerSide.
+	newLerpTEst.OnSelectRandomRightSide += OnSelectRandomRightSide;
+}
+void Start () {
+	
+}
+
+// Update is called once per frame
+void Update () 
+{
+	if(GameManager.GameState == GameManager.States.GAME_PLAY && !GameManager.Instance.isCarCrash)
+	{
+		timer += Time.deltaTime;
+		if(timer >= maxTime)
+		{
+			
+			spawn();
+			
+		}
+		
+	}
+}
+
+void spawn()
+{
+	
+	timer = 0f;
+	// Each gap between spawns is drawn again, between 2 and 2.5 seconds.
+	maxTime = Mathf.Abs(Random.Range(2f, 2.5f));
+	float randomObstacle = Mathf.Abs(Random.Range(0f,1f));
+	
+				
+				SelectObstcle();
+
+				// About 40% of spawns take the square and the rest the circle; a draw of exactly
+				// 0.4 matches neither branch and reuses the previous obstacle.
+				if(randomObstacle < 0.4f)
+				{
+					spawnObstacle = squareObstcale;
+					
+				}
+				if(randomObstacle > 0.4f)
+				{
+					spawnObstacle = CircleObstacle;
+				}
+				
+		// The pooled object is placed and parented before SetActive so it never shows a frame at
+		// its old spot.
+		GameObject obj = ObjectPool.current.GetObject(spawnObstacle);
+			obj.transform.position = spawPosition.position;
+			obj.transform.rotation = spawPosition.rotation;
+			obj.transform.parent = this.gameObject.transform;
+			obj.transform.localScale = new Vector3(1f, 1f, 1f);
+			obj.SetActive(true);
+			
+	}
+
+}
