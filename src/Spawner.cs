@@ -3,7 +3,7 @@ using UnityEngine;
 public class Spawner : MonoBehaviour {
 
 	/// <summary>
-	/// Holds the car sprite index last raised by the right-side car; SelectObstcle maps it in
+	/// Holds the car sprite index last raised by the car of this spawner's road; SelectObstcle maps it in
 	/// groups of three, so 0-2, 3-5, 6-8 and 9-11 each pick one colour pair.
 	/// </summary>
 	private int i; //to keep the track of LERP Test
@@ -51,7 +51,7 @@ public class Spawner : MonoBehaviour {
 				if(i == 0 || i == 1 || i == 2)
 				{
 					squareObstcale = blueSquare;
-					CircleObstacle = yellowSquare;
+					CircleObstacle = yellowCirle;
 				}
 				if(i == 3 || i == 4 || i == 5)
 				{
@@ -73,9 +73,16 @@ public class Spawner : MonoBehaviour {
 
 void Awake()
 {
-	// Only the right-side car's event is subscribed, so every spawner follows that car's colour
-	// regardless of spawnerSide.
-	newLerpTEst.OnSelectRandomRightSide += OnSelectRandomRightSide;
+	// The LINE_ONE spawners (the left road) follow the left-side car's colour and the LINE_TWO
+	// spawners (the right road) the right-side car's.
+	if(spawnerSide == SpawnerType.LINE_ONE_LEFTSIDE || spawnerSide == SpawnerType.LINE_ONE_RIGHTSIDE)
+	{
+		newLerpTEst.OnSelectRandomLeftSide += OnSelectRandomRightSide;
+	}
+	else
+	{
+		newLerpTEst.OnSelectRandomRightSide += OnSelectRandomRightSide;
+	}
 }
 void Start () {
 	

@@ -141,7 +141,14 @@ public class newLerpTEst : MonoBehaviour {
 	
 	if(GameManager.GameState == GameManager.States.GAME_PLAY && !GameManager.Instance.isCarCrash)
 	{
-		TouchInputIput();
+		if(isMobile)
+		{
+			TouchInputIput();
+		}
+		else
+		{
+			MouseInput();
+		}
 	}
 
 	}
