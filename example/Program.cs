@@ -23,8 +23,7 @@ public static class Program
 	{
 		new GameObject("GameManager").AddComponent<GameManager>();
 		new GameObject("ObjectPool").AddComponent<ObjectPool>();
-		string[] colours = { "Red", "Blue", "Green", "Yellow" };
-		GameObject[] p = colours.SelectMany(c => new[] { Prefab(c + "Square", "Obstacle"), Prefab(c + "Circle", "ScoreCircle") }).ToArray();
+		GameObject[] p = new[] { "Red", "Blue", "Green", "Yellow" }.SelectMany(c => new[] { Prefab(c + "Square", "Obstacle"), Prefab(c + "Circle", "ScoreCircle") }).ToArray();
 		foreach (GameObject prefab in p)
 			prefab.AddComponent<Collider2D>();
 		cars = Enum.GetValues<newLerpTEst.CurrentCar>().Select(side =>

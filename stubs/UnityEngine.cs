@@ -9,8 +9,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		// A copy named original + "(Clone)", with the original's tag, active state and a copy of each
-		// component (its Transform, so its scale, among them), each pointing at the new object.
+		// A copy with the original's tag, active state and copies of its components, Transform too.
 		public static GameObject Instantiate(GameObject original)
 		{
 			GameObject copy = new GameObject(original.name + "(Clone)");
@@ -23,7 +22,6 @@ namespace UnityEngine
 				k.gameObject = copy;
 				copy.components.Add(k);
 			}
-			copy.transform = copy.GetComponent<Transform>();
 			return copy;
 		}
 
@@ -41,13 +39,13 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		public string name;
 		public string tag = "Untagged";
-		public Transform transform;
+		public Transform transform { get { return GetComponent<Transform>(); } }
 		public bool activeSelf { get; internal set; } = true;
 
 		public GameObject(string name)
 		{
 			this.name = name;
-			transform = AddComponent<Transform>();
+			AddComponent<Transform>();
 			Engine.scene.Add(this);
 		}
 
@@ -125,40 +123,22 @@ namespace UnityEngine
 		// Degrees, turned about z first, then x, then y.
 		public static Quaternion Euler(float x, float y, float z)
 		{
-			return Multiply(Multiply(Axis(0, 1, 0, y), Axis(1, 0, 0, x)), Axis(0, 0, 1, z));
+			float h = MathF.PI / 360f, cx = MathF.Cos(x * h), sx = MathF.Sin(x * h), cy = MathF.Cos(y * h), sy = MathF.Sin(y * h), cz = MathF.Cos(z * h), sz = MathF.Sin(z * h);
+			return new Quaternion(cy * sx * cz + sy * cx * sz, sy * cx * cz - cy * sx * sz, cy * cx * sz - sy * sx * cz, cy * cx * cz + sy * sx * sz);
 		}
 
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
 		{
 			t = Math.Clamp(t, 0f, 1f);
-			float d = Dot(a, b), sign = d < 0 ? -1 : 1, wa = 1 - t, wb = t;
-			d *= sign;
-			if (d < 0.9995f)
+			float d = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w, sign = d < 0 ? -1 : 1, wa = 1 - t, wb = t;
+			float angle = MathF.Acos(Math.Min(d * sign, 1f));
+			if (angle > 0.001f)
 			{
-				float angle = MathF.Acos(d);
 				wa = MathF.Sin(wa * angle) / MathF.Sin(angle);
 				wb = MathF.Sin(t * angle) / MathF.Sin(angle);
 			}
 			wb *= sign;
-			Quaternion q = new Quaternion(wa * a.x + wb * b.x, wa * a.y + wb * b.y, wa * a.z + wb * b.z, wa * a.w + wb * b.w);
-			float n = MathF.Sqrt(Dot(q, q));
-			return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
-		}
-
-		static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
-
-		static Quaternion Axis(float ax, float ay, float az, float degrees)
-		{
-			float s = MathF.Sin(degrees * MathF.PI / 360f);
-			return new Quaternion(ax * s, ay * s, az * s, MathF.Cos(degrees * MathF.PI / 360f));
-		}
-
-		static Quaternion Multiply(Quaternion a, Quaternion b)
-		{
-			return new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-				a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
-				a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
-				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+			return new Quaternion(wa * a.x + wb * b.x, wa * a.y + wb * b.y, wa * a.z + wb * b.z, wa * a.w + wb * b.w);
 		}
 	}
 
