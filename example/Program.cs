@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Program
 {
-	public static newLerpTEst[] cars;
+	public static CarController[] cars;
 	static readonly List<GameObject> live = new List<GameObject>();
 
 	// Prefabs are inactive, as assets are outside the scene.
@@ -26,9 +26,9 @@ public static class Program
 		GameObject[] p = new[] { "Red", "Blue", "Green", "Yellow" }.SelectMany(c => new[] { Prefab(c + "Square", "Obstacle"), Prefab(c + "Circle", "ScoreCircle") }).ToArray();
 		foreach (GameObject prefab in p)
 			prefab.AddComponent<Collider2D>();
-		cars = Enum.GetValues<newLerpTEst.CurrentCar>().Select(side =>
+		cars = Enum.GetValues<CarController.CurrentCar>().Select(side =>
 		{
-			float x = side == newLerpTEst.CurrentCar.LEFT_SIDE_CAR ? -2 : 2;
+			float x = side == CarController.CurrentCar.LEFT_SIDE_CAR ? -2 : 2;
 			GameObject g = new GameObject(side.ToString());
 			g.transform.position = new Vector3(x, -4, 0);
 			g.AddComponent<UISprite>();
@@ -36,7 +36,7 @@ public static class Program
 			tween.to = new Vector3(1.2f, 1.2f, 1);
 			tween.duration = 0.2f;
 			g.AddComponent<CarEffect>().effects = new[] { Prefab("PickupEffect"), Prefab("LaneEffect") };
-			newLerpTEst car = g.AddComponent<newLerpTEst>();
+			CarController car = g.AddComponent<CarController>();
 			car.carSide = side;
 			car.endPosleftSide = new Vector3(x - 1, 0, 0);
 			car.endPosRightSide = new Vector3(x + 1, 0, 0);

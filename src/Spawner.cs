@@ -6,7 +6,7 @@ public class Spawner : MonoBehaviour {
 	/// Holds the car sprite index last raised by the car of this spawner's road; SelectObstcle maps it in
 	/// groups of three, so 0-2, 3-5, 6-8 and 9-11 each pick one colour pair.
 	/// </summary>
-	private int i; //to keep the track of LERP Test
+	private int i; //to keep the track of CarController
 	public SpawnerType spawnerSide;
 	public float timer;
 	public Transform spawPosition;
@@ -77,11 +77,11 @@ void Awake()
 	// spawners (the right road) the right-side car's.
 	if(spawnerSide == SpawnerType.LINE_ONE_LEFTSIDE || spawnerSide == SpawnerType.LINE_ONE_RIGHTSIDE)
 	{
-		newLerpTEst.OnSelectRandomLeftSide += OnSelectRandomRightSide;
+		CarController.OnSelectRandomLeftSide += OnSelectRandomRightSide;
 	}
 	else
 	{
-		newLerpTEst.OnSelectRandomRightSide += OnSelectRandomRightSide;
+		CarController.OnSelectRandomRightSide += OnSelectRandomRightSide;
 	}
 }
 void Start () {

@@ -5,7 +5,7 @@ using Xunit;
 // One scene, built by the example, for the whole run; each test starts a round.
 public class GameTests
 {
-	static readonly newLerpTEst left, right;
+	static readonly CarController left, right;
 	static readonly Spawner[] spawners;
 
 	static GameTests()
@@ -24,7 +24,7 @@ public class GameTests
 
 	static void Play(bool mobile)
 	{
-		foreach (newLerpTEst car in Program.cars)
+		foreach (CarController car in Program.cars)
 			car.isMobile = mobile;
 		GameManager.Instance.PlayGame();
 		Wait(2);
@@ -48,7 +48,7 @@ public class GameTests
 		return obj;
 	}
 
-	static void Hit(newLerpTEst car, GameObject obj) { car.SendMessage("OnTriggerEnter2D", obj.GetComponent<Collider2D>()); }
+	static void Hit(CarController car, GameObject obj) { car.SendMessage("OnTriggerEnter2D", obj.GetComponent<Collider2D>()); }
 
 	static GameObject[] Made(string name) { return Engine.scene.Where(g => g.name == name).ToArray(); }
 
@@ -118,7 +118,7 @@ public class GameTests
 		Wait(2.52f);
 		foreach (Spawner s in spawners)
 		{
-			newLerpTEst car = s.spawnerSide < Spawner.SpawnerType.LINE_TWO_LEFTSIDE ? left : right;
+			CarController car = s.spawnerSide < Spawner.SpawnerType.LINE_TWO_LEFTSIDE ? left : right;
 			int group = car.ListcarSpritesName.IndexOf(car.GetComponent<UISprite>().spriteName) / 3;
 			GameObject[] spawned = Engine.scene.Where(g => g.activeSelf && g.transform.parent == s.transform).ToArray();
 			Assert.NotEmpty(spawned);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class newLerpTEst : MonoBehaviour {
+public class CarController : MonoBehaviour {
 
 	//Save All Sprites Name of CAr
 	
