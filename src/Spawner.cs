@@ -3,10 +3,10 @@ using UnityEngine;
 public class Spawner : MonoBehaviour {
 
 	/// <summary>
-	/// Holds the car sprite index last raised by the car of this spawner's road; SelectObstcle maps it in
+	/// Holds the car sprite index last raised by the car of this spawner's road; SelectObstacle maps it in
 	/// groups of three, so 0-2, 3-5, 6-8 and 9-11 each pick one colour pair.
 	/// </summary>
-	private int i; //to keep the track of CarController
+	private int carIndex;
 	public SpawnerType spawnerSide;
 	public float timer;
 	public Transform spawPosition;
@@ -39,30 +39,30 @@ public class Spawner : MonoBehaviour {
 		LINE_TWO_RIGHTSIDE,
 	}
 
-	void OnSelectRandomRightSide(int car)
+	void OnSelectRandomCar(int car)
 	{
-		i = car;
+		carIndex = car;
 	}
 
-	void SelectObstcle()
+	void SelectObstacle()
 	{
 		
 				// An index above 11 matches no group and leaves the previous pair in place.
-				if(i == 0 || i == 1 || i == 2)
+				if(carIndex == 0 || carIndex == 1 || carIndex == 2)
 				{
 					squareObstcale = blueSquare;
 					CircleObstacle = yellowCirle;
 				}
-				if(i == 3 || i == 4 || i == 5)
+				if(carIndex == 3 || carIndex == 4 || carIndex == 5)
 				{
 					squareObstcale = greenSquare;
 					CircleObstacle = blueCircle;
-				}	if(i == 6 || i == 7 || i == 8)
+				}	if(carIndex == 6 || carIndex == 7 || carIndex == 8)
 				{
 					squareObstcale = redSquare;
 					CircleObstacle = greenCircle;
 				}
-				if(i == 9 || i == 10 || i == 11)
+				if(carIndex == 9 || carIndex == 10 || carIndex == 11)
 				{
 					squareObstcale = yellowSquare;
 					CircleObstacle = redCircle;
@@ -77,11 +77,11 @@ void Awake()
 	// spawners (the right road) the right-side car's.
 	if(spawnerSide == SpawnerType.LINE_ONE_LEFTSIDE || spawnerSide == SpawnerType.LINE_ONE_RIGHTSIDE)
 	{
-		CarController.OnSelectRandomLeftSide += OnSelectRandomRightSide;
+		CarController.OnSelectRandomLeftSide += OnSelectRandomCar;
 	}
 	else
 	{
-		CarController.OnSelectRandomRightSide += OnSelectRandomRightSide;
+		CarController.OnSelectRandomRightSide += OnSelectRandomCar;
 	}
 }
 void Start () {
@@ -113,7 +113,7 @@ void spawn()
 	float randomObstacle = Mathf.Abs(Random.Range(0f,1f));
 	
 				
-				SelectObstcle();
+				SelectObstacle();
 
 				// About 40% of spawns take the square and the rest the circle; a draw of exactly
 				// 0.4 matches neither branch and reuses the previous obstacle.

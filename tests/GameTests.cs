@@ -139,8 +139,8 @@ public class GameTests
 		GameObject[] pairs = { s.blueSquare, s.yellowCirle, s.greenSquare, s.blueCircle, s.redSquare, s.greenCircle, s.yellowSquare, s.redCircle };
 		for (int i = 0; i < 12; i++)
 		{
-			s.SendMessage("OnSelectRandomRightSide", i);
-			s.SendMessage("SelectObstcle", null);
+			s.SendMessage("OnSelectRandomCar", i);
+			s.SendMessage("SelectObstacle", null);
 			Assert.Same(pairs[i / 3 * 2], s.squareObstcale);
 			Assert.Same(pairs[i / 3 * 2 + 1], s.CircleObstacle);
 		}
