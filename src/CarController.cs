@@ -33,7 +33,7 @@ public class CarController : MonoBehaviour {
 	Quaternion targetRot=Quaternion.Euler(0,0,0);
 	public float speedRot = 5f;// rotaional speed so that vechile rotate smoothly
 	public float DesireAngle = 10f;
-	float currentSeLerpTime;
+	float currentSlerpTime;
 
 	public GameObject explosion;
 
@@ -105,7 +105,7 @@ public class CarController : MonoBehaviour {
             isStartMove = false;
 			iszerorot = false;//ROTATION
             _timeStartedLerping = Time.time;
-            currentSeLerpTime = 0f;
+            currentSlerpTime = 0f;
 
 		// StartEffect receives 2 for a lane change and 1 for a score pickup.
 		gameObject.SendMessage("StartEffect", 2);
@@ -123,7 +123,7 @@ public class CarController : MonoBehaviour {
             _isLerping = true;
             iszerorot = false;
             _timeStartedLerping = Time.time;
-            currentSeLerpTime = 0f;
+            currentSlerpTime = 0f;
 		
 		gameObject.SendMessage("StartEffect", 2);
 		_startPosition = transform.position;
@@ -143,7 +143,7 @@ public class CarController : MonoBehaviour {
 	{
 		if(isMobile)
 		{
-			TouchInputIput();
+			TouchInput();
 		}
 		else
 		{
@@ -157,18 +157,18 @@ public class CarController : MonoBehaviour {
 		// Runs even during a crash, so a started lane change and tilt still finish.
 		if(GameManager.GameState == GameManager.States.GAME_PLAY)
 		{
-		currentSeLerpTime += Time.deltaTime;
+		currentSlerpTime += Time.deltaTime;
 		
 		// After timeTakenDuringSlerp the tilt is clamped to done and the car eases back to level
 		// at speedRot.
-		if(currentSeLerpTime > timeTakenDuringSlerp)
+		if(currentSlerpTime > timeTakenDuringSlerp)
 		{
-			currentSeLerpTime = timeTakenDuringSlerp;
+			currentSlerpTime = timeTakenDuringSlerp;
 			iszerorot = true;
 	}
 		
 			
-		float t = currentSeLerpTime / timeTakenDuringSlerp;
+		float t = currentSlerpTime / timeTakenDuringSlerp;
 		if(!iszerorot)
 		{
 		transform.localRotation =Quaternion.Slerp(startRot,targetRot,t);
@@ -282,7 +282,7 @@ public class CarController : MonoBehaviour {
 
 	}
 
-	public void TouchInputIput()
+	public void TouchInput()
 	{
 		for (int finger = 0; finger < Input.touchCount; ++ finger)
 		{
