@@ -29,8 +29,8 @@ public class CarController : MonoBehaviour {
 	public float distanceToMove = 10f;
 
 
-	Quaternion startRot=Quaternion.Euler(0,0,0);
-	Quaternion targetRot=Quaternion.Euler(0,0,0);
+	Quaternion startRot=Quaternion.identity;
+	Quaternion targetRot=Quaternion.identity;
 	public float speedRot = 5f;// rotaional speed so that vechile rotate smoothly
 	public float DesireAngle = 10f;
 	float currentSlerpTime;
@@ -57,7 +57,7 @@ public class CarController : MonoBehaviour {
 	{
 		isStartMove = false;
 		isMoveLeft = Startdirection;
-		transform.position = new Vector3(ResetPos.x,ResetPos.y,ResetPos.z);
+		transform.position = ResetPos;
 
 	}
 	void OnCarReset()
@@ -111,7 +111,7 @@ public class CarController : MonoBehaviour {
 		gameObject.SendMessage("StartEffect", 2);
 		_startPosition = transform.position;
 			
-		_endPosition = new Vector3(endPosleftSide.x, endPosleftSide.y, endPosleftSide.z);
+		_endPosition = endPosleftSide;
 		startRot = transform.rotation;//At what angle u wanna start it...at what angle car is facing
 		targetRot = Quaternion.Euler(0,0,DesireAngle); //where u wanna rotate it
 		isMoveLeft = true;
@@ -128,7 +128,7 @@ public class CarController : MonoBehaviour {
 		gameObject.SendMessage("StartEffect", 2);
 		_startPosition = transform.position;
 			
-		_endPosition = new Vector3(endPosRightSide.x, endPosRightSide.y, endPosRightSide.z);
+		_endPosition = endPosRightSide;
 		startRot = transform.rotation;//At what angle u wanna start it...at what angle car is facing
 		targetRot = Quaternion.Euler(0,0,-DesireAngle); //where u wanna rotate it
         isMoveLeft = false;
@@ -177,7 +177,7 @@ public class CarController : MonoBehaviour {
 	{
 		// Slerp from the current rotation each step gives an ease-out; at 50 steps per second and
 		// speedRot 5 it closes about 10% of the gap per step.
-		transform.localRotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0,0,0), Time.deltaTime * speedRot);
+		transform.localRotation = Quaternion.Slerp(transform.rotation, Quaternion.identity, Time.deltaTime * speedRot);
 	}
 		
 		if(_isLerping)
